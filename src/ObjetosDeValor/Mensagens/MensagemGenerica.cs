@@ -1,0 +1,9 @@
+namespace DalreDor.ObjetosDeValor.Mensagens
+{
+    public class MensagemGenerica : MensagemBase
+    {
+        public MensagemGenerica()
+        {
+        }
+    }
+}
