@@ -17,7 +17,8 @@ namespace DalreDor.Services
             _loggers.Add(new FormLogger());
         }
 
-        public static void Write(LogNivel nivel, string conteudo, bool persistir, bool notificar = false)
+        public static void Write(LogNivel nivel, string conteudo, bool persistir = false, bool notificar = false,
+                                 bool notificarTodos = false)
         {
             var datetime = DateTime.Now;
             foreach (var item in _loggers)

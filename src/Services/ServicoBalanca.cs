@@ -76,7 +76,7 @@ namespace DalreDor.Services
                 var configBalanca = ObterBalancaConfigurada();
 
                 var gm = GestorBalanca.RetornaGerenciadorBalanca((ModeloBalanca) configBalanca.Modelo);
-                peso = gm.ObtemPeso(configBalanca);
+                peso = _valorTotal = gm.ObtemPeso(configBalanca);
 
                 return ObterOkRetorno();
             }

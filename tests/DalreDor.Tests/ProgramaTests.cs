@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace DalreDor.Tests
+{
+    /// <summary>
+    /// DalreDor.exe started as a user starts it, talked to over its WebSocket.
+    /// </summary>
+    public class ProgramaTests
+    {
+        [Fact]
+        public void IniciadoResponde_TestePlugin()
+        {
+            var programa = Ambiente.Iniciar();
+            try
+            {
+                var resposta = Ambiente.Enviar("{\"tipo\":1}")[0];
+                Assert.True((bool)resposta["Sucesso"]);
+                Assert.Equal(0, (int)resposta["Codigo"]);
+            }
+            finally
+            {
+                Ambiente.Encerrar(programa);
+            }
+        }
+
+        [Fact]
+        public void MensagensInvalidas_RespondemErro_EOErroNaoTratadoVaiAoLog()
+        {
+            var programa = Ambiente.Iniciar();
+            try
+            {
+                var respostas = Ambiente.Enviar("[1]", "{}", "{\"tipo\":99}", "{\"tipo\":\"x\"}");
+
+                Assert.Equal("Mensagem inválida!", (string)respostas[0]["Mensagem"]);
+                Assert.Equal("Propriedade \"tipo\" não localizada na requisição!", (string)respostas[1]["Mensagem"]);
+                Assert.Equal("Tipo de mensagem inválida!", (string)respostas[2]["Mensagem"]);
+                Assert.All(respostas, r => Assert.False((bool)r["Sucesso"]));
+                Assert.Equal(-2, (int)respostas[3]["Codigo"]);
+
+                var log = Path.Combine(Ambiente.Pasta, "Talrotec", "DalreDor", "Logs", $"log_{DateTime.Now:dd.MM.yyyy}.txt");
+                Assert.Contains((string)respostas[3]["Exception"]["Message"], File.ReadAllText(log));
+            }
+            finally
+            {
+                Ambiente.Encerrar(programa);
+            }
+        }
+
+        [Fact]
+        public void EncerrarAplicacao_TerminaOPrograma()
+        {
+            var programa = Ambiente.Iniciar();
+            try
+            {
+                Record.Exception(() => Ambiente.Enviar("{\"tipo\":2}"));
+                Assert.True(programa.WaitForExit(60000));
+            }
+            finally
+            {
+                Ambiente.Encerrar(programa);
+            }
+        }
+
+        [Theory]
+        [InlineData(2)]     // Toledo, through ACBr
+        [InlineData(2000)]  // Urano10ou11, through LePeso.dll
+        public void ObterPeso_LeABalanca(int modelo)
+        {
+            Ambiente.Configurar(modelo, "COM1");
+            var balanca = Ambiente.Balanca("COM1", "01250");
+            var programa = Ambiente.Iniciar();
+            try
+            {
+                var resposta = Ambiente.Enviar("{\"tipo\":5}")[0];
+                Assert.True((bool)resposta["Sucesso"], (string)resposta["Mensagem"]);
+                Assert.Equal(1.25f, (float)resposta["Valor"]);
+            }
+            finally
+            {
+                Ambiente.Encerrar(programa);
+                Ambiente.Encerrar(balanca);
+            }
+        }
+
+        [Fact]
+        public void ObterPeso_Erros()
+        {
+            var programa = Ambiente.Iniciar();
+            try
+            {
+                Ambiente.SemConfiguracao();
+                Assert.StartsWith("Arquivo de configuração não localizado!", (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"]);
+
+                Ambiente.Configurar(2, "COM1", timeOut: 1);
+                foreach (var (peso, mensagem) in new[] { ("IIIII", "Balança instável."), ("00000", "Favor colocar o produto na balança (balança retornou peso ZERO).") })
+                {
+                    var balanca = Ambiente.Balanca("COM1", peso);
+                    try
+                    {
+                        Assert.Equal(mensagem, (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"]);
+                    }
+                    finally
+                    {
+                        Ambiente.Encerrar(balanca);
+                    }
+                }
+
+                var muda = Ambiente.Pty("COM1", "socat", "pty,link=COM1,raw,echo=0", "\"EXEC:sleep 60\"");
+                try
+                {
+                    Assert.Equal("Erro de comunicação com a balança!", (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"]);
+                }
+                finally
+                {
+                    Ambiente.Encerrar(muda);
+                }
+            }
+            finally
+            {
+                Ambiente.Encerrar(programa);
+            }
+        }
+    }
+}
