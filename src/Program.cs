@@ -18,6 +18,8 @@ namespace DalreDor
             if (args.Length > 0)
                 CmdExec.ProcessarArgumentos(args);
 
+            // The UI thread's control that Invoke marshals to; the first log line creates FrmLog
+            // here too, before any WebSocket thread logs.
             _interface = new Control();
             var handle = _interface.Handle;
             Log.Write(LogNivel.Inicializacao, "Plug-in iniciado");

@@ -11,7 +11,7 @@ namespace DalreDor.Forms
         public FrmLog()
         {
             InitializeComponent();
-            CreateHandle();
+            CreateHandle(); // so that Write from other threads is marshalled to this one
         }
 
         /// <summary>

@@ -54,10 +54,20 @@ namespace DalreDor.Tests
             }
         }
 
-        public static void Encerrar(Process processo)
+        /// <summary>
+        /// Runs the test with the started process, then ends it.
+        /// </summary>
+        public static void Com(Process processo, Action<Process> teste)
         {
-            if (!processo.HasExited) processo.Kill();
-            processo.WaitForExit();
+            try
+            {
+                teste(processo);
+            }
+            finally
+            {
+                if (!processo.HasExited) processo.Kill();
+                processo.WaitForExit();
+            }
         }
 
         /// <summary>

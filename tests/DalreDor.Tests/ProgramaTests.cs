@@ -12,24 +12,18 @@ namespace DalreDor.Tests
         [Fact]
         public void IniciadoResponde_TestePlugin()
         {
-            var programa = Ambiente.Iniciar();
-            try
+            Ambiente.Com(Ambiente.Iniciar(), programa =>
             {
                 var resposta = Ambiente.Enviar("{\"tipo\":1}")[0];
                 Assert.True((bool)resposta["Sucesso"]);
                 Assert.Equal(0, (int)resposta["Codigo"]);
-            }
-            finally
-            {
-                Ambiente.Encerrar(programa);
-            }
+            });
         }
 
         [Fact]
         public void MensagensInvalidas_RespondemErro_EOErroNaoTratadoVaiAoLog()
         {
-            var programa = Ambiente.Iniciar();
-            try
+            Ambiente.Com(Ambiente.Iniciar(), programa =>
             {
                 var respostas = Ambiente.Enviar("[1]", "{}", "{\"tipo\":99}", "{\"tipo\":\"x\"}");
 
@@ -41,26 +35,17 @@ namespace DalreDor.Tests
 
                 var log = Path.Combine(Ambiente.Pasta, "Talrotec", "DalreDor", "Logs", $"log_{DateTime.Now:dd.MM.yyyy}.txt");
                 Assert.Contains((string)respostas[3]["Exception"]["Message"], File.ReadAllText(log));
-            }
-            finally
-            {
-                Ambiente.Encerrar(programa);
-            }
+            });
         }
 
         [Fact]
         public void EncerrarAplicacao_TerminaOPrograma()
         {
-            var programa = Ambiente.Iniciar();
-            try
+            Ambiente.Com(Ambiente.Iniciar(), programa =>
             {
                 Record.Exception(() => Ambiente.Enviar("{\"tipo\":2}"));
                 Assert.True(programa.WaitForExit(60000));
-            }
-            finally
-            {
-                Ambiente.Encerrar(programa);
-            }
+            });
         }
 
         [Theory]
@@ -69,58 +54,31 @@ namespace DalreDor.Tests
         public void ObterPeso_LeABalanca(int modelo)
         {
             Ambiente.Configurar(modelo, "COM1");
-            var balanca = Ambiente.Balanca("COM1", "01250");
-            var programa = Ambiente.Iniciar();
-            try
+            Ambiente.Com(Ambiente.Balanca("COM1", "01250"), balanca => Ambiente.Com(Ambiente.Iniciar(), programa =>
             {
                 var resposta = Ambiente.Enviar("{\"tipo\":5}")[0];
                 Assert.True((bool)resposta["Sucesso"], (string)resposta["Mensagem"]);
                 Assert.Equal(1.25f, (float)resposta["Valor"]);
-            }
-            finally
-            {
-                Ambiente.Encerrar(programa);
-                Ambiente.Encerrar(balanca);
-            }
+            }));
         }
 
         [Fact]
         public void ObterPeso_Erros()
         {
-            var programa = Ambiente.Iniciar();
-            try
+            Ambiente.Com(Ambiente.Iniciar(), programa =>
             {
+                string Mensagem() => (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"];
+
                 Ambiente.SemConfiguracao();
-                Assert.StartsWith("Arquivo de configuração não localizado!", (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"]);
+                Assert.StartsWith("Arquivo de configuração não localizado!", Mensagem());
 
                 Ambiente.Configurar(2, "COM1", timeOut: 1);
-                foreach (var (peso, mensagem) in new[] { ("IIIII", "Balança instável."), ("00000", "Favor colocar o produto na balança (balança retornou peso ZERO).") })
-                {
-                    var balanca = Ambiente.Balanca("COM1", peso);
-                    try
-                    {
-                        Assert.Equal(mensagem, (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"]);
-                    }
-                    finally
-                    {
-                        Ambiente.Encerrar(balanca);
-                    }
-                }
-
-                var muda = Ambiente.Pty("COM1", "socat", "pty,link=COM1,raw,echo=0", "\"EXEC:sleep 60\"");
-                try
-                {
-                    Assert.Equal("Erro de comunicação com a balança!", (string)Ambiente.Enviar("{\"tipo\":5}")[0]["Mensagem"]);
-                }
-                finally
-                {
-                    Ambiente.Encerrar(muda);
-                }
-            }
-            finally
-            {
-                Ambiente.Encerrar(programa);
-            }
+                Ambiente.Com(Ambiente.Balanca("COM1", "IIIII"), balanca => Assert.Equal("Balança instável.", Mensagem()));
+                Ambiente.Com(Ambiente.Balanca("COM1", "00000"), balanca =>
+                    Assert.Equal("Favor colocar o produto na balança (balança retornou peso ZERO).", Mensagem()));
+                Ambiente.Com(Ambiente.Pty("COM1", "socat", "pty,link=COM1,raw,echo=0", "\"EXEC:sleep 60\""), muda =>
+                    Assert.Equal("Erro de comunicação com a balança!", Mensagem()));
+            });
         }
     }
 }

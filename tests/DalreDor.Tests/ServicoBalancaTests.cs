@@ -23,15 +23,7 @@ namespace DalreDor.Tests
             Assert.Equal("0", servico.BalancaConfigurada(ref configurada)[0]);
             Assert.True(configurada);
 
-            var balanca = Ambiente.Balanca("COM1", "01250");
-            try
-            {
-                Assert.Equal(new[] { "0", "" }, servico.ObterPeso(ref peso));
-            }
-            finally
-            {
-                Ambiente.Encerrar(balanca);
-            }
+            Ambiente.Com(Ambiente.Balanca("COM1", "01250"), balanca => Assert.Equal(new[] { "0", "" }, servico.ObterPeso(ref peso)));
             Assert.Equal(1.25f, peso);
 
             servico.ObterQuantidade(0.25f, ref quantidade);
