@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -18,7 +17,6 @@ namespace DalreDor.Tests
     {
         public ProgramaNoTeste()
         {
-            Ambiente.SemConfiguracao();
             var ui = new Thread(() => Program.Main(new string[0])) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
