@@ -22,6 +22,7 @@ namespace DalreDor.Services
                 AcBrBal1.Device.Parity = (ACBrFramework.SerialParity) balanca.Parity;
 
                 if (AcBrBal1.Modelo == (ModeloBal) 3) AcBrBal1.Device.StopBits = ACBrFramework.SerialStopBits.s2;
+                else AcBrBal1.Device.StopBits = ACBrFramework.SerialStopBits.s1;
 
                 AcBrBal1.Ativar();
 

@@ -30,6 +30,14 @@ namespace DalreDor.Services
                 {
                     try
                     {
+                        // Só atende páginas deste computador (ou clientes que não são navegadores)
+                        var origem = socket.ConnectionInfo.Origin;
+                        if (!string.IsNullOrEmpty(origem) && !(Uri.TryCreate(origem, UriKind.Absolute, out var uri) && uri.IsLoopback))
+                        {
+                            socket.Close();
+                            return;
+                        }
+
                         Log.Write(LogNivel.ComandoRecebido, message);
                         var obj = JsonConvert.DeserializeObject(message) as JObject;
 

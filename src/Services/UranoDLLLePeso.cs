@@ -166,6 +166,7 @@ namespace DalreDor.Services
                     // So ler o peso quando a porta esta aberta
                     peso = LePeso();
                 }
+                else throw new LeituraBalancaException($"Não foi possível abrir a porta {balanca.Porta} da balança.");
 
                 FechaPorta();
 

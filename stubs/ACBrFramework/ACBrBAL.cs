@@ -13,7 +13,7 @@ namespace ACBrFramework
 
     public enum SerialParity { }
 
-    public enum SerialStopBits { s2 = 2 }
+    public enum SerialStopBits { s1 = 0, s2 = 2 }
 
     public class ACBrDevice
     {
@@ -39,7 +39,14 @@ namespace ACBrFramework.BAL
 
         public void Ativar()
         {
-            _porta = new FileStream(Device.Porta, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            try
+            {
+                _porta = new FileStream(Device.Porta, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            }
+            catch (FileNotFoundException ex)
+            {
+                throw new IOException("ACBrBAL: the port " + Device.Porta + " could not be opened.", ex);
+            }
         }
 
         public void Desativar()

@@ -20,7 +20,14 @@ namespace Fleck
         Action<string> OnMessage { get; set; }
         Action<byte[]> OnBinary { get; set; }
         Action<Exception> OnError { get; set; }
+        IWebSocketConnectionInfo ConnectionInfo { get; }
         void Send(string message);
+        void Close();
+    }
+
+    public interface IWebSocketConnectionInfo
+    {
+        string Origin { get; }
     }
 
     public class WebSocketServer : IDisposable
@@ -66,7 +73,7 @@ namespace Fleck
         }
     }
 
-    internal class WebSocketConnection : IWebSocketConnection
+    internal class WebSocketConnection : IWebSocketConnection, IWebSocketConnectionInfo
     {
         private WebSocket _socket;
 
@@ -75,6 +82,8 @@ namespace Fleck
         public Action<string> OnMessage { get; set; } = message => { };
         public Action<byte[]> OnBinary { get; set; } = data => { };
         public Action<Exception> OnError { get; set; } = error => { };
+        public IWebSocketConnectionInfo ConnectionInfo => this;
+        public string Origin { get; private set; }
 
         public void Serve(TcpClient client, Action<IWebSocketConnection> config)
         {
@@ -90,6 +99,8 @@ namespace Fleck
                 }
 
                 var key = Regex.Match(request.ToString(), @"Sec-WebSocket-Key:\s*(\S+)", RegexOptions.IgnoreCase).Groups[1].Value;
+                var origem = Regex.Match(request.ToString(), @"\nOrigin:\s*(\S+)", RegexOptions.IgnoreCase);
+                Origin = origem.Success ? origem.Groups[1].Value : null;
                 var accept = Convert.ToBase64String(SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
                 var response = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n");
                 stream.Write(response, 0, response.Length);
@@ -101,7 +112,7 @@ namespace Fleck
                 {
                     var buffer = new byte[4096];
                     var message = new MemoryStream();
-                    while (true)
+                    while (_socket.State == WebSocketState.Open)
                     {
                         var result = _socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None).GetAwaiter().GetResult();
                         if (result.MessageType == WebSocketMessageType.Close)
@@ -132,6 +143,14 @@ namespace Fleck
         public void Send(string message)
         {
             _socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(message)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+        }
+
+        /// <summary>
+        /// Sends the closing frame and waits for the client's, dropping what it sent meanwhile.
+        /// </summary>
+        public void Close()
+        {
+            _socket.CloseAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None).Wait();
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net.WebSockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace DalreDor.Tests
@@ -17,6 +20,19 @@ namespace DalreDor.Tests
                 var resposta = Ambiente.Enviar("{\"tipo\":1}")[0];
                 Assert.True((bool)resposta["Sucesso"]);
                 Assert.Equal(0, (int)resposta["Codigo"]);
+
+                WebSocketMessageType Resposta(string origem)
+                {
+                    using (var cliente = new ClientWebSocket())
+                    {
+                        cliente.Options.SetRequestHeader("Origin", origem);
+                        cliente.ConnectAsync(new Uri("ws://127.0.0.1:8181"), CancellationToken.None).Wait();
+                        cliente.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes("{\"tipo\":1}")), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+                        return cliente.ReceiveAsync(new ArraySegment<byte>(new byte[4096]), CancellationToken.None).Result.MessageType;
+                    }
+                }
+                Assert.Equal(WebSocketMessageType.Text, Resposta("http://localhost:8080"));
+                Assert.Equal(WebSocketMessageType.Close, Resposta("https://example.com"));
             });
         }
 
