@@ -23,19 +23,15 @@ namespace DalreDor.Services
                     return new ErroResposta("Configuração da balança não encontrada!");
 
                 var gm = GestorBalanca.RetornaGerenciadorBalanca((ModeloBalanca) configBalanca.Modelo);
-                var r = new Resposta<float>(gm.ObtemPeso(configBalanca));
-
-                return r;
+                return new Resposta<float>(gm.ObtemPeso(configBalanca));
             }
             catch (FileNotFoundException ex)
             {
-                var r = new ErroResposta("Arquivo de configuração não localizado!\n" + ex.Message);
-                return r;
+                return new ErroResposta("Arquivo de configuração não localizado!\n" + ex.Message);
             }
             catch (LeituraBalancaException ex)
             {
-                var r = new ErroResposta(ex.Message);
-                return r;
+                return new ErroResposta(ex.Message);
             }
             catch (Exception ex)
             {
@@ -72,13 +68,11 @@ namespace DalreDor.Services
             }
             catch (FileNotFoundException ex)
             {
-                var r = new ErroResposta("Arquivo de configuração não localizado!\n" + ex.Message);
-                return r;
+                return new ErroResposta("Arquivo de configuração não localizado!\n" + ex.Message);
             }
             catch (LeituraBalancaException ex)
             {
-                var r = new ErroResposta(ex.Message);
-                return r;
+                return new ErroResposta(ex.Message);
             }
             catch (Exception ex)
             {
@@ -95,14 +89,11 @@ namespace DalreDor.Services
                 if (configBalanca == null)
                     return new ErroResposta("Configuração da balança não encontrada!");
 
-                var r = new Resposta<Balanca>(configBalanca);
-
-                return r;
+                return new Resposta<Balanca>(configBalanca);
             }
             catch (FileNotFoundException ex)
             {
-                var r = new ErroResposta("Arquivo de configuração não localizado!\n" + ex.Message);
-                return r;
+                return new ErroResposta("Arquivo de configuração não localizado!\n" + ex.Message);
             }
             catch (Exception ex)
             {

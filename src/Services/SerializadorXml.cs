@@ -24,8 +24,7 @@ namespace DalreDor.Services
 
             using (var streamReader = new StreamReader(xml.FullName))
             {
-                object obj = xmlSerializer.Deserialize(streamReader);
-                return (T) obj;
+                return (T) xmlSerializer.Deserialize(streamReader);
             }
         }
     }

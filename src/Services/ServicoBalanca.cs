@@ -53,9 +53,7 @@ namespace DalreDor.Services
             if (!File.Exists(caminhoCompletoDoArquivo))
                 throw new FileNotFoundException("Arquivo '" + caminhoCompletoDoArquivo + "' NÃO encontrado!");
 
-            var configBalanca = (Balanca) SerializadorXml.Desserializar<BalancaXml>(new FileInfo(caminhoCompletoDoArquivo));
-
-            return configBalanca;
+            return SerializadorXml.Desserializar<BalancaXml>(new FileInfo(caminhoCompletoDoArquivo));
         }
 
         internal static string ObterCaminhoCompletoDoArquivo()

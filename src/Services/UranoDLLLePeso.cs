@@ -12,19 +12,19 @@ namespace DalreDor.Services
 {
     public class UranoDLLLePeso : IGerenciadorBalanca
     {
-        [DllImportAttribute("LePeso.dll", EntryPoint = "_AbrePortaSerial", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("LePeso.dll", EntryPoint = "_AbrePortaSerial", CallingConvention = CallingConvention.Cdecl)]
         static extern int _AbrePortaSerial(string porta);
 
-        [DllImportAttribute("LePeso.dll", EntryPoint = "_FechaPortaSerial", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("LePeso.dll", EntryPoint = "_FechaPortaSerial", CallingConvention = CallingConvention.Cdecl)]
         static extern int _FechaPortaSerial();
 
-        [DllImportAttribute("LePeso.dll", EntryPoint = "_AlteraModeloBalanca", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("LePeso.dll", EntryPoint = "_AlteraModeloBalanca", CallingConvention = CallingConvention.Cdecl)]
         static extern void _AlteraModeloBalanca(int m);
 
-        [DllImportAttribute("LePeso.dll", EntryPoint = "_AlteraModoOperacao", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("LePeso.dll", EntryPoint = "_AlteraModoOperacao", CallingConvention = CallingConvention.Cdecl)]
         static extern int _AlteraModoOperacao(int o);
 
-        [DllImportAttribute("LePeso.dll", EntryPoint = "_LePeso", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("LePeso.dll", EntryPoint = "_LePeso", CallingConvention = CallingConvention.Cdecl)]
         static extern IntPtr _LePeso();
 
         static void FechaPorta()

@@ -9,7 +9,7 @@ namespace DalreDor.ObjetosDeValor.Respostas
         public ComandoInvalido()
         {
             Codigo = CodigoResposta.ComandoInvalido;
-            Mensagem = $"Comando inválido!";
+            Mensagem = "Comando inválido!";
         }
 
         public ComandoInvalido(string comando)
