@@ -24,7 +24,7 @@ namespace DalreDor.Aplicacao
         /// </summary>
         public Balanca()
         {
-            Modelo = 0;
+            Modelo = (int)DalreDor.ObjetosDeValor.Enums.ModeloBalanca.Nenhum;
             Porta = "COM1";
             BaudRate = 9600;
             Parity = (int)System.IO.Ports.Parity.None;

@@ -2,6 +2,7 @@ using ACBrFramework.BAL;
 using DalreDor.Aplicacao;
 using DalreDor.Exceptions;
 using DalreDor.Interfaces;
+using DalreDor.ObjetosDeValor.Enums;
 
 namespace DalreDor.Services
 {
@@ -21,7 +22,7 @@ namespace DalreDor.Services
                 AcBrBal1.Device.DataBits = balanca.DataBits;
                 AcBrBal1.Device.Parity = (ACBrFramework.SerialParity) balanca.Parity;
 
-                if (AcBrBal1.Modelo == (ModeloBal) 3) AcBrBal1.Device.StopBits = ACBrFramework.SerialStopBits.s2;
+                if (AcBrBal1.Modelo == (ModeloBal) ModeloBalanca.Toledo2180) AcBrBal1.Device.StopBits = ACBrFramework.SerialStopBits.s2;
                 else AcBrBal1.Device.StopBits = ACBrFramework.SerialStopBits.s1;
 
                 AcBrBal1.Ativar();

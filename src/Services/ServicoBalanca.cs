@@ -97,7 +97,7 @@ namespace DalreDor.Services
                 }
 
                 var configBalanca = (Balanca) SerializadorXml.Desserializar<BalancaXml>(new FileInfo(caminhoCompletoDoArquivo));
-                configurada = configBalanca.Modelo != 0;
+                configurada = configBalanca.Modelo != (int) ModeloBalanca.Nenhum;
 
                 return ObterOkRetorno();
             }
