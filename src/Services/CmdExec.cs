@@ -8,7 +8,7 @@ namespace DalreDor.Services
         public static void ProcessarArgumentos(string[] args)
         {
             if (args[0].StartsWith("talrotec:"))
-                ProcessarAgumentosLink(args[0].Substring(args[0].IndexOf(':') + 1));
+                ProcessarArgumentosLink(args[0].Substring(args[0].IndexOf(':') + 1));
 
             if (args[0].ToUpper() == "REGISTER")
             {
@@ -28,7 +28,7 @@ namespace DalreDor.Services
             }
         }
 
-        private static void ProcessarAgumentosLink(string cmd)
+        private static void ProcessarArgumentosLink(string cmd)
         {
             if (cmd.ToUpper().Replace("/", "") == "TESTE")
                 ExecutarTeste();

@@ -7,14 +7,14 @@ namespace DalreDor.Services
     {
         public static void Serializar(object obj, FileInfo xml)
         {
-            var x = new XmlSerializer(obj.GetType());
+            var xmlSerializer = new XmlSerializer(obj.GetType());
 
             if (!Directory.Exists(xml.DirectoryName) && xml.DirectoryName != null)
                 Directory.CreateDirectory(xml.DirectoryName);
 
             using (StreamWriter wr = new StreamWriter(xml.FullName))
             {
-                x.Serialize(wr, obj);
+                xmlSerializer.Serialize(wr, obj);
             }
         }
 

@@ -19,10 +19,10 @@ namespace DalreDor.Services
         static extern int _FechaPortaSerial();
 
         [DllImport("LePeso.dll", EntryPoint = "_AlteraModeloBalanca", CallingConvention = CallingConvention.Cdecl)]
-        static extern void _AlteraModeloBalanca(int m);
+        static extern void _AlteraModeloBalanca(int modelo);
 
         [DllImport("LePeso.dll", EntryPoint = "_AlteraModoOperacao", CallingConvention = CallingConvention.Cdecl)]
-        static extern int _AlteraModoOperacao(int o);
+        static extern int _AlteraModoOperacao(int modo);
 
         [DllImport("LePeso.dll", EntryPoint = "_LePeso", CallingConvention = CallingConvention.Cdecl)]
         static extern IntPtr _LePeso();
